@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class AddCharacters : MonoBehaviour {
+	public GameObject[] charc;
+
+	// Use this for initialization
+	void Start () {
+		SetChacAtTrans ();
+	}
+
+	/// <summary>
+	/// Prefab i takes child i's pose, so at least charc.Length marker children are needed. Clones
+	/// are appended as last children, so GetChild(i) still reaches the original markers.
+	/// </summary>
+	void SetChacAtTrans(){
+		for (int i = 0; i < charc.Length; i++) {
+			GameObject cloned = Instantiate (charc [i], this.gameObject.transform);
+			Transform singleTran = this.gameObject.transform.GetChild(i);
+			cloned.transform.position = singleTran.position;
+			cloned.transform.rotation = singleTran.rotation;
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AssignLang : MonoBehaviour {
+
+    public string key;
+    private Text text1;              // Text Component
+
+    // Start is called before the first frame update
+    private void Start () {
+
+        StartCoroutine (Waitfor1Sec ());
+    }
+
+    private IEnumerator Waitfor1Sec () {
+        // Even a zero wait defers the lookup until after this frame's Start calls.
+        yield return new WaitForSeconds (0);
+        Text text1 = this.GetComponent<Text>();
+        // Needs a Text component on this object.
+        text1.text = ALBETIA_LanguageManager.instance.GetLocalizationValue (key);
+    }
+
+}

@@ -1,0 +1,45 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.AI;
+/// <summary>
+/// Trigger at an escape point. When a collider tagged "Enemybody" enters it, the level fails as an
+/// escape.
+/// </summary>
+public class CharacterRunTarger : MonoBehaviour
+{
+    Transform playerShooter;
+    private GameResult gameResult;
+
+    /// <summary>
+    /// Waits 2 seconds so the player can be spawned before it is looked up by name. gameResult
+    /// stays null until then.
+    /// </summary>
+    IEnumerator WaitToEnble()
+    {
+        yield return new WaitForSeconds(2f);
+        playerShooter = GameObject.Find("Player(Clone)").transform;
+        gameResult = playerShooter.GetChild(0).transform.Find("GunAndHands").gameObject.GetComponent<GameResult>();
+    }
+    void Start()
+    {
+        StartCoroutine(WaitToEnble());
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        string objName = other.gameObject.name;
+        string gameName = gameObject.name;
+        bool isBelongTo = objName.Contains(objName);
+        if (isBelongTo)
+        {
+            if (other.gameObject.tag == "Enemybody")
+            {
+                StartCoroutine(gameResult.LevelFailed_EnemyAbsconded());
+            }
+            // The collider is disabled after the first entry, so this trigger can raise the
+            // failure at most once.
+            gameObject.GetComponent<SphereCollider>().enabled = false;
+        }
+    }
+}

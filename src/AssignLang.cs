@@ -19,7 +19,7 @@ public class AssignLang : MonoBehaviour {
         yield return new WaitForSeconds (0);
         Text text1 = this.GetComponent<Text>();
         // Needs a Text component on this object.
-        text1.text = ALBETIA_LanguageManager.instance.GetLocalizationValue (key);
+        text1.text = DND_LanguageManager.instance.GetLocalizationValue (key);
     }
 
 }

@@ -71,10 +71,14 @@ public class EnemyShootingCrowd : MonoBehaviour
                     if (hit.collider.tag == "Enemybody" || hit.collider.tag == "civilance")
                     {
                         gameObject.GetComponent<AudioSource>().PlayOneShot(crowdHurtSound); /// Audi play
-                        // This retags the shooter itself, not the victim.
-                        gameObject.gameObject.tag = "Enemydeadbody";
+                        hit.collider.gameObject.tag = "Enemydeadbody";
                         deadThePerson(hit);
                         StartCoroutine(gameResult.LevelFailed_EnemyKilledInnocent());
+                    }
+                    // A shot that reaches the player kills him at once.
+                    else if (hit.collider.gameObject.name == "Main Camera")
+                    {
+                        gameResult.PlayerKilledByEnemey();
                     }
 
                 }

@@ -146,10 +146,9 @@ public class GameResult : MonoBehaviour
     void CheckForTimeUp()
     {
         tmr -= Time.deltaTime;
-        // For example, 125.4 s gives "02" and "05". ToString("00") rounds, so 5.6 s of seconds
-        // shows "06".
+        // For example, 125.4 s gives "02" and "05": whole seconds left, so 5.6 s shows "05".
         string minutes = Mathf.Floor(tmr / 60).ToString("00");
-        string seconds = (tmr % 60).ToString("00");
+        string seconds = Mathf.Floor(tmr % 60).ToString("00");
         // The warning plays during the second between 20 and 19 remaining. The isPlaying check
         // stops it restarting every frame.
         if (tmr <= 20 && tmr >= 19)

@@ -144,5 +144,7 @@ public class UIGameResult : MonoBehaviour {
 		Application.LoadLevel("MainMenu");
 	}
 	public void OnClickFBShare(){
+		string appurl = "https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/details?id=" + PPs.BNDLID;
+		Application.OpenURL (appurl);
 	}
 }

@@ -196,8 +196,7 @@ public class UIWeaponSelection : MonoBehaviour {
 		MonoBehaviour.print("HandleRewardBasedVideoLeftApplication event received");
 	}
 	private void RewardedVideoEvents(){
-		// RewardBasedVideoAd.Instance is a shared singleton, and handlers added here are not
-		// removed in this class.
+		// RewardBasedVideoAd.Instance is a shared singleton, so OnDestroy removes these handlers.
 		this.rewardBasedVideo = RewardBasedVideoAd.Instance;
 		this.rewardBasedVideo.OnAdLoaded += this.HandleRewardBasedVideoLoaded;
 		this.rewardBasedVideo.OnAdFailedToLoad += this.HandleRewardBasedVideoFailedToLoad;
@@ -206,6 +205,15 @@ public class UIWeaponSelection : MonoBehaviour {
 		this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
 		this.rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
 		this.rewardBasedVideo.OnAdLeavingApplication += this.HandleRewardBasedVideoLeftApplication;
+	}
+	void OnDestroy(){
+		this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+		this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+		this.rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+		this.rewardBasedVideo.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+		this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+		this.rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+		this.rewardBasedVideo.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
 	}
 	//-----------------------New Ad logic End---------------------------------
 		void rewardThingsToPlayer(){

@@ -4,18 +4,14 @@ using System;
 
 namespace GoogleMobileAds.Api
 {
-    public enum Gender { Unknown, Male, Female }
+    public enum Gender { Male }
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
         public string Message;
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type = "views";
-        public double Amount = 1;
-    }
+    public class Reward : EventArgs { }
 
     public class AdRequest
     {

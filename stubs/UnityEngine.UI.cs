@@ -30,7 +30,9 @@ namespace UnityEngine.UI
 
             public void Invoke()
             {
-                foreach (var call in ToArray()) call();
+                foreach (var call in ToArray())
+                    try { call(); }
+                    catch (Exception e) { Console.WriteLine($"Exception in {call.Method.Name}: {e}"); }
             }
         }
     }

@@ -23,8 +23,8 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static void Destroy(Object o) => Engine.destroying.Add(((o as Component)?.gameObject) ?? (GameObject)o);
-        public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).keep = true;
+        public static void Destroy(Object o) => Engine.destroying.Add((GameObject)o);
+        public static void DontDestroyOnLoad(Object o) => ((GameObject)o).keep = true;
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
@@ -497,7 +497,8 @@ namespace UnityEngine
         internal static void Step(Coroutine r)
         {
             routines.Remove(r);
-            if (!r.body.MoveNext()) return;
+            try { if (!r.body.MoveNext()) return; }
+            catch (Exception e) { Console.WriteLine($"Exception in a coroutine of {r.owner.GetType().Name}: {e}"); return; }
             r.frame = frame;
             r.wakeAt = Time.time + ((r.body.Current as WaitForSeconds)?.seconds ?? 0);
             routines.Add(r);

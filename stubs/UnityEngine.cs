@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine and its AI, SceneManagement and Events parts): only the members
+// Stand-in for the Unity engine (UnityEngine and its AI and SceneManagement parts): only the members
 // that the game's scripts call, and a frame loop that a host (example/) drives. Nothing is drawn.
 using System;
 using System.Collections;
@@ -458,6 +458,7 @@ namespace UnityEngine
 
         public static void Reset(string prefs)
         {
+            loading = null;
             destroying.AddRange(objects);
             EndOfFrame();
             routines.Clear();
@@ -467,7 +468,6 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Time.timeScale = 1;
             quit = false;
-            loading = null;
             Input.touches = new Touch[0];
         }
 
@@ -534,7 +534,7 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            var colliders = Colliders().ToList();
+            var colliders = Colliders();
             foreach (var a in colliders)
                 foreach (var b in colliders)
                 {

@@ -235,7 +235,9 @@ public static class Game
             shoot.AreaPlayerPTraApprox = 0.3f;
             shoot.PlayerHurtSound = new AudioClip { name = "hurt" };
             Walker(Person("Runner", "Enemybody", V(-5, 0, 15), null, "walk"), nav, V(-25, 0, 15), 2);
-            var escape = O("EscapePoint");
+            // A passer-by walks through the runner's escape point before him.
+            Walker(Person("Passer", "civilance", V(-15, 0, 15), null, "walk"), nav, V(-35, 0, 15), 2);
+            var escape = O("Runner_escape");
             escape.transform.position = V(-25, 0, 15);
             var trigger = escape.AddComponent<SphereCollider>();
             (trigger.center, trigger.radius, trigger.isTrigger) = (V(0, 1.6f, 0), 1, true);

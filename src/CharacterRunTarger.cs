@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
 /// <summary>
-/// Trigger at an escape point. When a collider tagged "Enemybody" enters it, the level fails as an
-/// escape.
+/// Trigger at an escape point named after its character. When that character enters it tagged
+/// "Enemybody", the level fails as an escape.
 /// </summary>
 public class CharacterRunTarger : MonoBehaviour
 {
@@ -30,15 +30,15 @@ public class CharacterRunTarger : MonoBehaviour
     {
         string objName = other.gameObject.name;
         string gameName = gameObject.name;
-        bool isBelongTo = objName.Contains(objName);
+        bool isBelongTo = gameName.Contains(objName);
         if (isBelongTo)
         {
             if (other.gameObject.tag == "Enemybody")
             {
                 StartCoroutine(gameResult.LevelFailed_EnemyAbsconded());
             }
-            // The collider is disabled after the first entry, so this trigger can raise the
-            // failure at most once.
+            // The collider is disabled after its own character enters, the one whose name is in
+            // this object's name, so this trigger can raise the failure at most once.
             gameObject.GetComponent<SphereCollider>().enabled = false;
         }
     }

@@ -65,32 +65,41 @@ public class GameResult : MonoBehaviour
     #region Player hurting Innocent Person
     /// <summary>
     /// Most failures wait before setting the flag, and the timer and score checks keep running
-    /// during that wait.
+    /// during that wait. Each is skipped if the level finished by then, so only one panel shows.
     /// </summary>
     public IEnumerator LevelFailed_InnocentKilled()
     {
         yield return new WaitForSeconds(1f);
-        isLevelFailed = true;
-        strLevelFailedReason = DND_LanguageManager.instance.GetLocalizationValue(key_innocent_killed);
-        StartCoroutine(Wait_n_LevelFail());
+        if (!isLevelFinish)
+        {
+            isLevelFailed = true;
+            strLevelFailedReason = DND_LanguageManager.instance.GetLocalizationValue(key_innocent_killed);
+            StartCoroutine(Wait_n_LevelFail());
+        }
     }
     #endregion
     #region Player-Health yourself
     public IEnumerator LevelFailed_PlayerHealthOver()
     {
         yield return new WaitForSeconds(1f);
-        isLevelFailed = true;
-        strLevelFailedReason =DND_LanguageManager.instance.GetLocalizationValue(key_plr_healthOver);
-        StartCoroutine(Wait_n_LevelFail());
+        if (!isLevelFinish)
+        {
+            isLevelFailed = true;
+            strLevelFailedReason =DND_LanguageManager.instance.GetLocalizationValue(key_plr_healthOver);
+            StartCoroutine(Wait_n_LevelFail());
+        }
     }
     #endregion
     #region Enemy abscond with target
     public IEnumerator LevelFailed_EnemyAbsconded()
     {
         yield return new WaitForSeconds(0.1f);
-        isLevelFailed = true;
-        strLevelFailedReason = DND_LanguageManager.instance.GetLocalizationValue(key_enemy_ebsco);
-        StartCoroutine(Wait_n_LevelFail());
+        if (!isLevelFinish)
+        {
+            isLevelFailed = true;
+            strLevelFailedReason = DND_LanguageManager.instance.GetLocalizationValue(key_enemy_ebsco);
+            StartCoroutine(Wait_n_LevelFail());
+        }
 
     }
     #endregion
@@ -131,10 +140,13 @@ public class GameResult : MonoBehaviour
     public IEnumerator LevelFailed_EnemyKilledInnocent()
     {
         yield return new WaitForSeconds(0.5f);
-        isLevelFailed = true;
-        strLevelFailedReason =DND_LanguageManager.instance.GetLocalizationValue(key_enemykilledInnocent);
-        gameObject.GetComponent<AudioSource>().PlayOneShot(playerDead);
-        StartCoroutine(Wait_n_LevelFail());
+        if (!isLevelFinish)
+        {
+            isLevelFailed = true;
+            strLevelFailedReason =DND_LanguageManager.instance.GetLocalizationValue(key_enemykilledInnocent);
+            gameObject.GetComponent<AudioSource>().PlayOneShot(playerDead);
+            StartCoroutine(Wait_n_LevelFail());
+        }
     }
     #endregion
 

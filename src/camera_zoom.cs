@@ -27,7 +27,7 @@ public class camera_zoom : MonoBehaviour
          // Lerp with deltaTime * smooth closes part of the remaining gap each frame, about 6% at
          // 60 fps, so the view settles gradually instead of snapping to the slider value.
          GetComponent<Camera>().fieldOfView = Mathf.Lerp(GetComponent<Camera>().fieldOfView, sliderZoom.value, Time.deltaTime * smooth);
-        if (sliderZoom.value > 10)
+        if (sliderZoom.value < 10)
         {
             anim.SetTrigger("ZoomIn");
         }

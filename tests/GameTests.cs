@@ -292,6 +292,23 @@ public class GameTests
     }
 
     [Fact]
+    public void LastTarget_KilledWhileAFailureWaitsFinishesTheLevelAlone()
+    {
+        using var s = new Session("PPMAX_LEVEL=3");
+        // The last target shot within the wait that follows the health at zero, then the crowd shooter's victim.
+        foreach (var (play, failing) in new[] {
+            (Enter(2).Concat(new[] { "drag 1000 600 723 600", "click btnShoot", "drag 600 600 1021 600", "wait 3.4" }), "LifeLineSlider slider: 0/3"),
+            (Enter(3).Append("wait 7"), "Civilian Enemydeadbody dead") })
+        {
+            s.Restart();
+            Assert.Contains(failing, s.Show(play.ToArray()));
+            var screen = s.Show("click btnShoot", "wait 12");
+            Assert.Contains(Result + "LevelFinishPan/txtgreeting", screen);
+            Assert.DoesNotContain("LevelFailPan", screen);
+        }
+    }
+
+    [Fact]
     public void EnemyFire_DropsHealthWithAGraceAndFailsAtZero()
     {
         using var s = new Session("PPMAX_LEVEL=2");
@@ -314,6 +331,7 @@ public class GameTests
         Assert.False(GameResult.isLevelFailed);
         screen = s.Show("wait 12");
         Assert.Contains("RunnerHolder/Runner Enemybody walk (-25.0, 0.0, 15.0)", screen);
+        Assert.Contains("PasserHolder/Passer civilance walk (-35.0, 0.0, 15.0)", screen);
         Assert.Contains(Result + "LevelFailPan/txtGameFailReason text: The enemy escaped", screen);
     }
 

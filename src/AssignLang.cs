@@ -11,10 +11,10 @@ public class AssignLang : MonoBehaviour {
     // Start is called before the first frame update
     private void Start () {
 
-        StartCoroutine (Waitfor1Sec ());
+        StartCoroutine (WaitThenAssign ());
     }
 
-    private IEnumerator Waitfor1Sec () {
+    private IEnumerator WaitThenAssign () {
         // Even a zero wait defers the lookup until after this frame's Start calls.
         yield return new WaitForSeconds (0);
         Text text1 = this.GetComponent<Text>();

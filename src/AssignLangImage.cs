@@ -9,10 +9,10 @@ public class AssignLangImage : MonoBehaviour {
     // Start is called before the first frame update
     private void Start () {
 
-        StartCoroutine (Waitfor1Sec ());
+        StartCoroutine (WaitThenAssign ());
     }
 
-    private IEnumerator Waitfor1Sec () {
+    private IEnumerator WaitThenAssign () {
         yield return new WaitForSeconds (.2f);
         // Sprite order must match language indices; an out-of-range saved index leaves the sprite
         // unchanged.

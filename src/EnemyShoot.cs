@@ -14,7 +14,7 @@ public class EnemyShoot : MonoBehaviour
     RaycastHit hit;
     LineRenderer laserline;
     Animator CharacterMainGameObjAnim;
-    float temptime = 0;
+    float timeSinceShot = 0;
     GameResult gameResult;
     Slider playerHealthSlide;
     GameObject playerPTraApprox;
@@ -58,14 +58,14 @@ public class EnemyShoot : MonoBehaviour
         if (CharacterMainGameObjAnim.GetCurrentAnimatorStateInfo(CharacterMainGameObjAnim.layerCount - 1).IsName("Idle Firing"))
         {
             Vector3 forward = transform.TransformDirection(Vector3.forward);
-            temptime += Time.deltaTime;
+            timeSinceShot += Time.deltaTime;
             if (Physics.Raycast(transform.position, forward, out hit, Mathf.Infinity))
             {
                 // Fires at most once per 0.5 s of accumulated time. The counter resets on each
                 // shot and only grows while firing.
-                if (temptime >= 0.5f)
+                if (timeSinceShot >= 0.5f)
                 {
-                    temptime = 0;
+                    timeSinceShot = 0;
                     // Only a hit on the object named "Main Camera" counts as hitting the player.
                     // The flag then blocks further damage until waitToKillPlayerLife reopens it.
                     if (hit.collider.gameObject.name == "Main Camera" && isActivePlayerLifeTakingSlot)

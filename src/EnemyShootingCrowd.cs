@@ -14,7 +14,7 @@ public class EnemyShootingCrowd : MonoBehaviour
     RaycastHit hit;
     LineRenderer laserline;
     Animator CharacterMainGameObjAnim;
-    float temptime = 0;
+    float timeSinceShot = 0;
     GameResult gameResult;
     PlayerTendency playerTendency;
     bool isStartedRout = false;
@@ -53,16 +53,16 @@ public class EnemyShootingCrowd : MonoBehaviour
     void FixedUpdate()
     {
         {
-            temptime += Time.deltaTime;
+            timeSinceShot += Time.deltaTime;
             // The timer keeps counting outside the "run" state. A shot can therefore fire on the
             // first step of running if 0.7 s have already passed.
-            if (CharacterMainGameObjAnim.GetCurrentAnimatorStateInfo(CharacterMainGameObjAnim.layerCount - 1).IsName("run") && temptime >= 0.7f)
+            if (CharacterMainGameObjAnim.GetCurrentAnimatorStateInfo(CharacterMainGameObjAnim.layerCount - 1).IsName("run") && timeSinceShot >= 0.7f)
             {
                 // The first shot sends civilians and enemies fleeing. isStartedRout keeps this
                 // from repeating on later shots.
                 if (!isStartedRout)
                     startRout();
-                temptime = 0;
+                timeSinceShot = 0;
                 Vector3 forward = transform.TransformDirection(Vector3.forward);
                 if (Physics.Raycast(transform.position, forward, out hit, Mathf.Infinity))
                 {

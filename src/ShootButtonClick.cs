@@ -3,16 +3,16 @@ using UnityEngine.UI;
 
 public class ShootButtonClick : MonoBehaviour {
 
-	PlayerTendency pt;
+	PlayerTendency playerTendency;
 	// Use this for initialization
 	void Start () {
 		// The button's first child label shows the level's bullet count. This needs
 		// LevelSetup.levelSetUp, which is set in Awake, before this Start runs.
 		gameObject.transform.GetChild (0).GetComponent<Text> ().text = LevelSetup.levelSetUp.TotalGivenBullet + "";
-		pt=GameObject.FindGameObjectWithTag ("MainCamera").transform.Find ("GunAndHands").GetComponent<PlayerTendency>();
+		playerTendency=GameObject.FindGameObjectWithTag ("MainCamera").transform.Find ("GunAndHands").GetComponent<PlayerTendency>();
 		Button btn = GetComponent<Button> ();
 		btn.onClick.AddListener (() => {
-			pt.OnClickgun_fire();
+			playerTendency.OnClickgun_fire();
 		});
 	}
 	

@@ -9,11 +9,11 @@ public class StartMsgPanel : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// For level 3 this builds the keys iL3title and iL3clue.
-		keycluemsg = "iL" + GameLoader.CurretnLevel + "title";
-		keytitle = "iL" + GameLoader.CurretnLevel + "clue";
+		keytitle = "iL" + GameLoader.CurretnLevel + "title";
+		keycluemsg = "iL" + GameLoader.CurretnLevel + "clue";
 		StartCoroutine (HoldToreadMessage ());
-		transform.Find ("TxtMsg").gameObject.GetComponent<Text> ().text = DND_LanguageManager.instance.GetLocalizationValue (keytitle);
-		transform.Find ("TxtTitle").gameObject.GetComponent<Text> ().text = DND_LanguageManager.instance.GetLocalizationValue (keycluemsg);
+		transform.Find ("TxtMsg").gameObject.GetComponent<Text> ().text = DND_LanguageManager.instance.GetLocalizationValue (keycluemsg);
+		transform.Find ("TxtTitle").gameObject.GetComponent<Text> ().text = DND_LanguageManager.instance.GetLocalizationValue (keytitle);
 		gameObject.transform.Find ("Image").GetComponent<Image> ().sprite = LevelSetup.levelSetUp.LevelKillerImage;
 		// Play runs slowed behind the briefing. WaitForSeconds uses scaled time, so a
 		// readingHoldTime of 2 lasts about 20 real seconds.

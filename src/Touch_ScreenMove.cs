@@ -9,7 +9,7 @@ public class Touch_ScreenMove : MonoBehaviour {
 	float xAngTemp;
 	float yAngTemp;
 	LevelSetup levelSetupScript;
-	Rect r;
+	Rect ignoredArea;
 	// Use this for initialization
 	void Start(){
 		xAngle = 0.0f;
@@ -18,7 +18,7 @@ public class Touch_ScreenMove : MonoBehaviour {
 		levelSetupScript = GameObject.Find ("Scripts").GetComponent<LevelSetup>();
 		// Touches in the bottom-left area are ignored for aiming. On a 1920x1080 screen that is
 		// x<480, y<540, since screen origin is bottom-left.
-		r = new Rect (0, 0, Screen.width/4, Screen.height/2);
+		ignoredArea = new Rect (0, 0, Screen.width/4, Screen.height/2);
 	}
 	// Update is called once per frame
 	void Update () {
@@ -32,7 +32,7 @@ public class Touch_ScreenMove : MonoBehaviour {
 			}
 			if (Input.GetTouch (0).phase == TouchPhase.Moved) {
 				secondpoint = Input.GetTouch (0).position;
-				if (r.Contains(Input.touches[0].position)){
+				if (ignoredArea.Contains(Input.touches[0].position)){
 					return;
 				}
 				// A drag across the full width turns 180 degrees and the full height 90 degrees.

@@ -17,7 +17,7 @@ public class AssignLang : MonoBehaviour {
     private IEnumerator WaitThenAssign () {
         // Even a zero wait defers the lookup until after this frame's Start calls.
         yield return new WaitForSeconds (0);
-        Text text1 = this.GetComponent<Text>();
+        text1 = this.GetComponent<Text>();
         // Needs a Text component on this object.
         text1.text = DND_LanguageManager.instance.GetLocalizationValue (key);
     }

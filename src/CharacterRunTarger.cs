@@ -19,7 +19,7 @@ public class CharacterRunTarger : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         playerShooter = GameObject.Find("Player(Clone)").transform;
-        gameResult = playerShooter.GetChild(0).transform.Find("GunAndHands").gameObject.GetComponent<GameResult>();
+        gameResult = playerShooter.GetChild(0).Find("GunAndHands").GetComponent<GameResult>();
     }
     void Start()
     {

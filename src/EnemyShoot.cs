@@ -29,11 +29,11 @@ public class EnemyShoot : MonoBehaviour
             .parent.parent.parent.parent.parent.gameObject.GetComponent<Animator>();
 
         gameResult = GameObject.Find("SharedObj").transform.Find("Player(Clone)")
-        .transform.GetChild(0).transform.Find("GunAndHands")
+        .GetChild(0).Find("GunAndHands")
         .GetComponent<GameResult>();
 
         playerPTraApprox = GameObject.Find("SharedObj").transform.Find("Player(Clone)")
-    .transform.GetChild(0).Find("playerPTraApprox").gameObject;
+    .GetChild(0).Find("playerPTraApprox").gameObject;
 
 
         // Shows the health bar and fills it to the level's starting life.

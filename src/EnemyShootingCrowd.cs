@@ -33,9 +33,9 @@ public class EnemyShootingCrowd : MonoBehaviour
 
         // The player is looked up by name at Start, so it must already exist when this object
         // starts.
-        gameResult = GameObject.Find("Player(Clone)").transform.GetChild(0).transform.Find("GunAndHands")
+        gameResult = GameObject.Find("Player(Clone)").transform.GetChild(0).Find("GunAndHands")
         .GetComponent<GameResult>();
-        playerTendency = GameObject.Find("Player(Clone)").transform.GetChild(0).transform.Find("GunAndHands")
+        playerTendency = GameObject.Find("Player(Clone)").transform.GetChild(0).Find("GunAndHands")
         .GetComponent<PlayerTendency>();
 
     }

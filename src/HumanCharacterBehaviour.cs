@@ -17,7 +17,7 @@ public class HumanCharacterBehaviour : MonoBehaviour {
 	void Start () {
 		// Needs SharedObj with a Player(Clone) child that holds Main Camera; if any link is
 		// missing, Find returns null and this line throws.
-		player_target = GameObject.Find ("SharedObj").transform.Find ("Player(Clone)").transform.Find ("Main Camera").transform;
+		player_target = GameObject.Find ("SharedObj").transform.Find ("Player(Clone)").Find ("Main Camera");
 	}
 
 	public void HitByPlayer(){

@@ -34,7 +34,7 @@ public class LevelSetup : MonoBehaviour {
 		// Yielding defers these lookups by at least one frame, so objects created during the first
 		// frame can be found.
 		yield return new WaitForSeconds (0f);
-		playerTrans = GameObject.Find ("PlayerTransform").gameObject;
+		playerTrans = GameObject.Find ("PlayerTransform");
 		// The player takes its spawn position and rotation from the scene's PlayerTransform
 		// marker.
 		GameObject.Find ("SharedObj").transform.Find ("Player(Clone)").position = playerTrans.transform.position;
@@ -48,7 +48,7 @@ public class LevelSetup : MonoBehaviour {
 	}
 
 	void SetSelectedWeapon(){
-		GameObject myWeapon = GameObject.FindGameObjectWithTag ("LeftHandGuns").gameObject;
+		GameObject myWeapon = GameObject.FindGameObjectWithTag ("LeftHandGuns");
 		// The saved weapon number is used as a child index, so it must be below the gun holder's
 		// child count.
 		myWeapon.transform.GetChild (PPs.sttcSelectedWaeponNumber).gameObject.SetActive (true);

@@ -33,6 +33,6 @@ public class StartMsgPanel : MonoBehaviour {
 	/// </summary>
 	void StartMission(){
 		Time.timeScale = 1;
-		gameObject.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 	}
 }

@@ -28,22 +28,21 @@ public class UIGameResult : MonoBehaviour {
 		canvTrans = gameObject.transform;
 		if (GameResult.isLevelFailed) {
 			strGameResult = DND_LanguageManager.instance.GetLocalizationValue (keymissionfailed);
-			canvTrans.transform.GetChild(0).Find ("txtGameFailReason").GetComponent<Text>().text=GameResult.strLevelFailedReason;
+			canvTrans.GetChild(0).Find ("txtGameFailReason").GetComponent<Text>().text=GameResult.strLevelFailedReason;
 			print ("<><>> : " + DND_LanguageManager.instance.GetLocalizationValue (keymissionfailed));
 		}else if (GameResult.isLevelFinish) {
-			int totLevels=PPs.TOTAL_LEVEL;
 			strGameResult = DND_LanguageManager.instance.GetLocalizationValue (levelcomplete);
 			// On the last level only replay is offered. Otherwise progress is advanced and saved
 			// before the next button shows, so leaving via main menu still keeps it.
 			if (GameLoader.CurretnLevel == PPs.TOTAL_LEVEL) {
 				strGreeting = DND_LanguageManager.instance.GetLocalizationValue (keywaiForNewupdt);
-				canvTrans.transform.GetChild(1).Find ("btnreplay").gameObject.SetActive(true);
+				canvTrans.GetChild(1).Find ("btnreplay").gameObject.SetActive(true);
 			} else{
 				SetNextLevel ();
 				strGreeting = DND_LanguageManager.instance.GetLocalizationValue (keyplaynextmission);
-				canvTrans.transform.GetChild(1).Find ("btnnextLevel").gameObject.SetActive(true);
+				canvTrans.GetChild(1).Find ("btnnextLevel").gameObject.SetActive(true);
 			}
-			canvTrans.transform.GetChild (1).Find ("txtgreeting").GetComponent<Text> ().text = "" + strGreeting;
+			canvTrans.GetChild (1).Find ("txtgreeting").GetComponent<Text> ().text = "" + strGreeting;
 		} else {
 			strGameResult = string.Empty;
 			strGreeting = string.Empty;
@@ -94,8 +93,7 @@ public class UIGameResult : MonoBehaviour {
 	string ConvertTimeToString(float timerc){
 		int minutes = Mathf.FloorToInt(timerc / 60);
 		int seconds = Mathf.FloorToInt(timerc - minutes * 60);
-		string FinalValue = string.Format ("{0:00}:{1:00}",minutes,seconds);
-		return FinalValue;
+		return string.Format ("{0:00}:{1:00}",minutes,seconds);
 	}
 
 	/// <summary>

@@ -36,12 +36,12 @@ public class camera_zoom : MonoBehaviour
         if (sliderZoom.value <= 20)
         {
             anim.SetTrigger("ZoomIn");
-            CrossHairUI.gameObject.SetActive(true);
+            CrossHairUI.SetActive(true);
         }
         else
         {
             anim.SetTrigger("ZoomOut");
-            CrossHairUI.gameObject.SetActive(false);
+            CrossHairUI.SetActive(false);
         }
     }
 }

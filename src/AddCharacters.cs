@@ -5,19 +5,19 @@ public class AddCharacters : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		SetChacAtTrans ();
+		SetCharactersAtMarkers ();
 	}
 
 	/// <summary>
 	/// Prefab i takes child i's pose, so at least charc.Length marker children are needed. Clones
 	/// are appended as last children, so GetChild(i) still reaches the original markers.
 	/// </summary>
-	void SetChacAtTrans(){
+	void SetCharactersAtMarkers(){
 		for (int i = 0; i < charc.Length; i++) {
 			GameObject cloned = Instantiate (charc [i], this.gameObject.transform);
-			Transform singleTran = this.gameObject.transform.GetChild(i);
-			cloned.transform.position = singleTran.position;
-			cloned.transform.rotation = singleTran.rotation;
+			Transform marker = this.gameObject.transform.GetChild(i);
+			cloned.transform.position = marker.position;
+			cloned.transform.rotation = marker.rotation;
 		}
 	}
 }
